@@ -175,5 +175,8 @@ public class RegistryUtilities
             RegistryKey destSubKey = destinationKey.CreateSubKey(sourceSubKeyName);
             RecurseCopyKey(sourceSubKey, destSubKey);
         }
+
+        // Closing writes the copied values out at once, so a process started next sees them.
+        destinationKey.Close();
     }
 }
