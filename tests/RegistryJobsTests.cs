@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using PhotoLineSolver;
 using Xunit;
 
 namespace PhotoLineSolver.Tests
