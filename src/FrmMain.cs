@@ -153,15 +153,15 @@ public class RegistryUtilities
     }
 
     /// <summary>
-    /// Values keep their registry kind so types such as DWORD and binary survive the copy; subkeys
-    /// are copied depth-first.
+    /// Values keep their registry kind so types such as DWORD and binary survive the copy, and
+    /// expandable strings keep their variables unexpanded; subkeys are copied depth-first.
     /// </summary>
     private void RecurseCopyKey(RegistryKey sourceKey, RegistryKey destinationKey)
     {
         //copy all the values
         foreach (string valueName in sourceKey.GetValueNames())
         {
-            object objValue = sourceKey.GetValue(valueName);
+            object objValue = sourceKey.GetValue(valueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
             RegistryValueKind valKind = sourceKey.GetValueKind(valueName);
             destinationKey.SetValue(valueName, objValue, valKind);
         }

@@ -43,6 +43,7 @@ namespace PhotoLineSolver.Tests
                 key.SetValue("Language", "de");
                 key.SetValue("Windows", 7, RegistryValueKind.DWord);
                 key.SetValue("Layout", new byte[] { 1, 2, 255 }, RegistryValueKind.Binary);
+                key.SetValue("Folder", @"%APPDATA%\Welriza", RegistryValueKind.ExpandString);
                 using (RegistryKey sub = key.CreateSubKey("Recent"))
                 {
                     sub.SetValue("File1", "bild.pld");
@@ -112,6 +113,8 @@ namespace PhotoLineSolver.Tests
                 Assert.Equal(7, restored.GetValue("Windows"));
                 Assert.Equal(RegistryValueKind.Binary, restored.GetValueKind("Layout"));
                 Assert.Equal(new byte[] { 1, 2, 255 }, restored.GetValue("Layout"));
+                Assert.Equal(RegistryValueKind.ExpandString, restored.GetValueKind("Folder"));
+                Assert.Equal(@"%APPDATA%\Welriza", restored.GetValue("Folder", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
                 Assert.Equal("bild.pld", restored.OpenSubKey("Recent").GetValue("File1"));
             }
             Registry.CurrentUser.DeleteSubKeyTree(WelrizaPath);
