@@ -35,27 +35,34 @@ namespace PhotoLineSolver
             // The MRU values are numbered 0, 1, 2…; the scan stops only after 10 consecutive
             // missing numbers, so gaps of up to 9 (including ones left by deleting values here)
             // are still crossed.
-            while (zero < 10)
+            try
             {
-                strtemp = total.ToString();
-                objvalue = thekey.GetValue(strtemp);
+                while (zero < 10)
+                {
+                    strtemp = total.ToString();
+                    objvalue = thekey.GetValue(strtemp);
 
-                if (objvalue != null)
-                {
-                    zero = 0;
-                    // Compares the first 18 bytes as UTF-16, which is 9 characters, the length of
-                    // "PhotoLine". A binary value shorter than 18 bytes makes this throw.
-                    strvalue = System.Text.Encoding.Unicode.GetString((byte[])objvalue, 0, 18);
-                    if (strvalue == "PhotoLine")
+                    if (objvalue != null)
                     {
-                        thekey.DeleteValue(strtemp);
+                        zero = 0;
+                        // Compares the first 18 bytes as UTF-16, which is 9 characters, the length of
+                        // "PhotoLine". A binary value shorter than 18 bytes makes this throw.
+                        strvalue = System.Text.Encoding.Unicode.GetString((byte[])objvalue, 0, 18);
+                        if (strvalue == "PhotoLine")
+                        {
+                            thekey.DeleteValue(strtemp);
+                        }
                     }
+                    else
+                    {
+                        zero++;
+                    }
+                    total++;
                 }
-                else
-                {
-                    zero++;
-                }
-                total++;
+            }
+            finally
+            {
+                thekey.Close();
             }
         }
 
@@ -67,6 +74,7 @@ namespace PhotoLineSolver
                 RegistryKey plKey = pl32Key.OpenSubKey("PhotoLine");
                 if (plKey != null)
                 {
+                    plKey.Close();
                     RegistryUtilities registryutilities = new RegistryUtilities();
                     // The live key is copied to the backup name and then deleted, so the editor no
                     // longer finds its settings.
@@ -104,6 +112,7 @@ namespace PhotoLineSolver
                         }
                     }
                 }
+                pl32Key.Close();
             }
         }
 
@@ -115,9 +124,11 @@ namespace PhotoLineSolver
                 RegistryKey plKey = pl32Key.OpenSubKey("PhotoLine.bak");
                 if (plKey != null)
                 {
+                    plKey.Close();
                     RegistryUtilities registryutilities = new RegistryUtilities();
                     registryutilities.RenameSubKey(pl32Key, "PhotoLine.bak", "PhotoLine");
                 }
+                pl32Key.Close();
             }
         }
     }
@@ -176,7 +187,9 @@ public class RegistryUtilities
             RecurseCopyKey(sourceSubKey, destSubKey);
         }
 
-        // Closing writes the copied values out at once, so a process started next sees them.
+        // Closing writes the copied values out at once, so a process started next sees them, and
+        // releases both handles.
         destinationKey.Close();
+        sourceKey.Close();
     }
 }
